@@ -92,10 +92,6 @@ namespace UnityEngine
 			{
 				component.gameObject.components.Remove(component);
 			}
-			else if (target is GameObject gone)
-			{
-				Engine.scene.RemoveAll(gone.tree().Contains);
-			}
 		}
 	}
 
