@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
@@ -50,6 +51,25 @@ public class play_tests
 		}, 40f));
 		Assert.Equal(15, fires);
 		Assert.True(game.run_until(() => at(soldiers[0]) != null && at(soldiers[0]) != first[0], 10f));
+	}
+
+	[Fact]
+	public void soldiers_share_the_points_when_there_are_fewer_points_than_soldiers()
+	{
+		Transform[] first(Transform[] points) => points.Take(1).ToArray();
+		Assert.True(Task.Run(() =>
+		{
+			game.load(() =>
+			{
+				game.find<position_distributor>("dest_wand").dest_pos = first(game.find<position_distributor>("dest_wand").dest_pos);
+				game.find<dest_positions>("dest_pos").dest_pos = first(game.find<dest_positions>("dest_pos").dest_pos);
+			});
+			game.find<game_starter>("game_starter").start_the_game();
+			Engine.Run(1f);
+			game.gun.fire(game.enemies[2]);
+		}).Wait(5000));
+		Transform cover = game.find<dest_positions>("dest_pos").dest_pos[0];
+		Assert.True(game.run_until(() => game.enemies.All(soldier => Vector3.Distance(cover.position, soldier.transform.position) <= 1f), 10f));
 	}
 
 	[Fact]

@@ -16,7 +16,7 @@ public class position_distributor : MonoBehaviour
 	public void get_random_position(enemy_movement1 movement_script, int recieve)
 	{
 		counter = Random.Range(0, dest_pos.Length);
-		while (pos_free_lock[counter])
+		while (pos_free_lock[counter] && System.Array.IndexOf(pos_free_lock, false) != -1)
 		{
 			counter = Random.Range(0, dest_pos.Length);
 		}
