@@ -97,10 +97,9 @@ public class game_starter : MonoBehaviour
 		GameManager.level_no = level_no;
 		if (env_array[level_no] != null)
 		{
-			GameObject gameObject = Object.Instantiate(env_array[level_no], env_array_pos[level_no].position, env_array_pos[level_no].rotation);
-			array_start_pos component2 = gameObject.GetComponent<array_start_pos>();
-			env_script = component2;
-			if (gameObject.GetComponent<array_start_pos>().is_agent_level || gameObject.GetComponent<array_start_pos>().is_blast_level)
+			GameObject env = Object.Instantiate(env_array[level_no], env_array_pos[level_no].position, env_array_pos[level_no].rotation);
+			env_script = env.GetComponent<array_start_pos>();
+			if (env_script.is_agent_level || env_script.is_blast_level)
 			{
 				start_panel.SetActive(false);
 				mission_objective_panel.SetActive(true);
@@ -110,18 +109,17 @@ public class game_starter : MonoBehaviour
 				start_panel.SetActive(true);
 				mission_objective_panel.SetActive(false);
 			}
-			int num = 0;
-			int[] level_elements = component2.level_elements;
-			foreach (int num2 in level_elements)
+			int spawn_id = 0;
+			foreach (int prefab_no in env_script.level_elements)
 			{
-				if (num2 >= 0 && num2 < prefabs_enemy_objs.Length)
+				if (prefab_no >= 0 && prefab_no < prefabs_enemy_objs.Length)
 				{
-					GameObject gameObject2 = Object.Instantiate(prefabs_enemy_objs[num2], component2.array_enemy_pos[num].position, Quaternion.identity);
-					gameObject2.SendMessage("my_spawn_id", num);
-					num++;
-					if (num >= component2.array_enemy_pos.Length)
+					GameObject enemy = Object.Instantiate(prefabs_enemy_objs[prefab_no], env_script.array_enemy_pos[spawn_id].position, Quaternion.identity);
+					enemy.SendMessage("my_spawn_id", spawn_id);
+					spawn_id++;
+					if (spawn_id >= env_script.array_enemy_pos.Length)
 					{
-						num = 0;
+						spawn_id = 0;
 					}
 				}
 				else
@@ -130,8 +128,7 @@ public class game_starter : MonoBehaviour
 				}
 			}
 		}
-		int num3 = 1;
-		Object.Instantiate(players[num3]);
+		Object.Instantiate(players[1]);
 	}
 
 	
@@ -157,8 +154,7 @@ public class game_starter : MonoBehaviour
 		gui_script.Mode = -1;
 		GameManager.soldier_killed = 0;
 		level_show_text.text = level_no.ToString();
-		int @int = PlayerPrefs.GetInt("levels_unlocked");
-		if (@int < 3)
+		if (PlayerPrefs.GetInt("levels_unlocked") < 3)
 		{
 			banner.SetActive(false);
 		}
@@ -194,7 +190,7 @@ public class game_starter : MonoBehaviour
 		adv_panel.SetActive(false);
 		Time.timeScale = 1f;
 		gui_script.Mode = 0;
-		if ((bool)GameObject.FindGameObjectWithTag("tut_manager"))
+		if (GameObject.FindGameObjectWithTag("tut_manager"))
 		{
 			GameObject.FindGameObjectWithTag("tut_manager").SendMessage("custom_start");
 		}
@@ -203,12 +199,11 @@ public class game_starter : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("interactive_sound").SendMessage("play_kill_them_all");
 		}
-		GameObject[] array = start_objs;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject start_obj in start_objs)
 		{
-			if (gameObject != null)
+			if (start_obj != null)
 			{
-				gameObject.SetActive(true);
+				start_obj.SetActive(true);
 			}
 		}
 		start_panel.SetActive(false);
