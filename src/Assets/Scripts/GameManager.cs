@@ -49,9 +49,9 @@ public class GameManager : MonoBehaviour
 	
 	private void Awake()
 	{
-		enemy_spawner component = GameObject.FindGameObjectWithTag("enemy_spawner").GetComponent<enemy_spawner>();
-		max_humvee = component.number_of_humvees[level_no];
-		max_heli = component.number_of_helis[level_no];
+		enemy_spawner spawner = GameObject.FindGameObjectWithTag("enemy_spawner").GetComponent<enemy_spawner>();
+		max_humvee = spawner.number_of_humvees[level_no];
+		max_heli = spawner.number_of_helis[level_no];
 	}
 
 	
@@ -94,9 +94,9 @@ public class GameManager : MonoBehaviour
 		if (counter >= 6)
 		{
 			counter = 0;
-			GameObject[] array = GameObject.FindGameObjectsWithTag(tag_target);
-			GameObject[] array2 = GameObject.FindGameObjectsWithTag("Enemy");
-			if (array.Length <= 0 && !env && GameManager.humvee_destroyed >= max_humvee && GameManager.heli_destroyed >= max_heli && GameManager.waves_completed && array2.Length <= 0)
+			GameObject[] targets = GameObject.FindGameObjectsWithTag(tag_target);
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+			if (targets.Length <= 0 && !env && GameManager.humvee_destroyed >= max_humvee && GameManager.heli_destroyed >= max_heli && GameManager.waves_completed && enemies.Length <= 0)
 			{
 				is_game_end = true;
 				is_game_status = true;

@@ -93,8 +93,8 @@ public class enemy_movement1 : MonoBehaviour
 		if (counter >= 5)
 		{
 			counter = 0;
-			float num = Vector3.Distance(transform.position, target_point_wand);
-			if (num <= 1f && !seeing_around && !firing_mode_activated)
+			float distance_wand = Vector3.Distance(transform.position, target_point_wand);
+			if (distance_wand <= 1f && !seeing_around && !firing_mode_activated)
 			{
 				navmesh.ResetPath();
 				navmesh.Stop();
@@ -140,8 +140,8 @@ public class enemy_movement1 : MonoBehaviour
 		if (counter_firing_mode >= 5)
 		{
 			counter_firing_mode = 0;
-			float num2 = Vector3.Distance(transform.position, target_point_firing);
-			if (num2 <= 1f && !crouching)
+			float distance_firing = Vector3.Distance(transform.position, target_point_firing);
+			if (distance_firing <= 1f && !crouching)
 			{
 				navmesh.ResetPath();
 				navmesh.Stop();
@@ -185,8 +185,8 @@ public class enemy_movement1 : MonoBehaviour
 		if (counter_pillar >= 5 && pillar_bool)
 		{
 			counter_pillar = 0;
-			float num3 = Vector3.Distance(transform.position, rec_pos_pillar.position);
-			if (num3 < 2f && pillar_bool)
+			float distance_pillar = Vector3.Distance(transform.position, rec_pos_pillar.position);
+			if (distance_pillar < 2f && pillar_bool)
 			{
 				gameObject.transform.LookAt(player_look_pos);
 				navmesh.ResetPath();

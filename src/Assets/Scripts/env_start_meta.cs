@@ -55,17 +55,17 @@ public class env_start_meta : MonoBehaviour
 	
 	private void Start ()
 	{
-		int num = Random.Range(0, skyboxes.Length);
+		int skybox_no = Random.Range(0, skyboxes.Length);
 		if (start_effects_type == start_effects.random)
 		{
-			if (skyboxes[num] != null)
+			if (skyboxes[skybox_no] != null)
 			{
-				RenderSettings.skybox = skyboxes[num];
+				RenderSettings.skybox = skyboxes[skybox_no];
 			}
-			RenderSettings.ambientLight = ambient_color[num];
+			RenderSettings.ambientLight = ambient_color[skybox_no];
 			if (fog_value == fog_checker.use_fog)
 			{
-				RenderSettings.fogColor = ambient_color[num];
+				RenderSettings.fogColor = ambient_color[skybox_no];
 				RenderSettings.fogDensity = Random.Range(fog_intial_value, fog_final_value);
 				if (GameObject.FindGameObjectWithTag("env") != null)
 				{
@@ -81,25 +81,25 @@ public class env_start_meta : MonoBehaviour
 		{
 			if (GameManager.level_no <= random_after_no && GameManager.level_no < public_seq_array.Length)
 			{
-				num = public_seq_array[GameManager.level_no];
+				skybox_no = public_seq_array[GameManager.level_no];
 			}
-			if (skyboxes[num] != null)
+			if (skyboxes[skybox_no] != null)
 			{
-				RenderSettings.skybox = skyboxes[num];
+				RenderSettings.skybox = skyboxes[skybox_no];
 			}
-			RenderSettings.ambientLight = ambient_color[num];
+			RenderSettings.ambientLight = ambient_color[skybox_no];
 			if (dir_light != null)
 			{
-				dir_light.color = ambient_color[num];
+				dir_light.color = ambient_color[skybox_no];
 			}
 			if (fog_value == fog_checker.use_fog)
 			{
-				RenderSettings.fogColor = ambient_color[num];
+				RenderSettings.fogColor = ambient_color[skybox_no];
 				RenderSettings.fogDensity = Random.Range(fog_intial_value, fog_final_value);
 				if (GameObject.FindGameObjectWithTag("env") != null)
 				{
-					bool should_not_fog2 = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().should_not_fog;
-					if (should_not_fog2)
+					bool should_not_fog = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().should_not_fog;
+					if (should_not_fog)
 					{
 						RenderSettings.fogDensity = fog_intial_value;
 					}
@@ -110,16 +110,16 @@ public class env_start_meta : MonoBehaviour
 		{
 			if (GameManager.level_no < public_seq_array.Length && public_seq_array[GameManager.level_no] != -1)
 			{
-				num = public_seq_array[GameManager.level_no];
+				skybox_no = public_seq_array[GameManager.level_no];
 			}
-			if (skyboxes[num] != null)
+			if (skyboxes[skybox_no] != null)
 			{
-				RenderSettings.skybox = skyboxes[num];
+				RenderSettings.skybox = skyboxes[skybox_no];
 			}
-			RenderSettings.ambientLight = ambient_color[num];
+			RenderSettings.ambientLight = ambient_color[skybox_no];
 			if (fog_value == fog_checker.use_fog)
 			{
-				RenderSettings.fogColor = ambient_color[num];
+				RenderSettings.fogColor = ambient_color[skybox_no];
 				RenderSettings.fogDensity = Random.Range(fog_intial_value, fog_final_value);
 			}
 		}

@@ -25,7 +25,7 @@ public class gentle_man_walk_run : MonoBehaviour
 
 	private Animator anim_controller;
 
-	private int local_temp;
+	private int point_no;
 
 	private bool once;
 
@@ -49,7 +49,7 @@ public class gentle_man_walk_run : MonoBehaviour
 		}
 		else
 		{
-			dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[local_temp];
+			dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[point_no];
 		}
 	}
 	
@@ -67,19 +67,19 @@ public class gentle_man_walk_run : MonoBehaviour
 		}
 		if (walk_or_run)
 		{
-			float num = speed * Time.deltaTime;
-			base.transform.position = Vector3.MoveTowards(base.transform.position, dest_pos.position, num);
+			float step = speed * Time.deltaTime;
+			base.transform.position = Vector3.MoveTowards(base.transform.position, dest_pos.position, step);
 			base.transform.LookAt(dest_pos);
 			counter++;
 			if (counter >= 5)
 			{
 				counter = 0;
-				float num2 = Vector3.Distance(base.transform.position, dest_pos.position);
-				if (num2 <= 0.2f)
+				float distance = Vector3.Distance(base.transform.position, dest_pos.position);
+				if (distance <= 0.2f)
 				{
 					walk_or_run = false;
-					local_temp++;
-					if (local_temp >= points_to_go)
+					point_no++;
+					if (point_no >= points_to_go)
 					{
 						if (game_manager_script.is_game_ended())
 						{
@@ -115,14 +115,14 @@ public class gentle_man_walk_run : MonoBehaviour
 		anim_controller.SetBool("attack_start", true);
 		speed = 2f;
 		dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[points_to_go - 1];
-		local_temp = points_to_go;
+		point_no = points_to_go;
 		walk_or_run = true;
 	}
 
 	
 	public void goto_next_pos()
 	{
-		dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[local_temp];
+		dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[point_no];
 	}
 
 	public void my_spawn_is_gentleman_is(int temp)

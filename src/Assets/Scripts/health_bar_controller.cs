@@ -15,12 +15,12 @@ public class health_bar_controller : MonoBehaviour
 	
 	public void change_health(int health_value)
 	{
-		float num = (float)health_value / 100f;
-		num = Mathf.Clamp01(num);
-		float num2 = 1f - num;
-		num2 += num2 * 0.5f;
-		num2 *= -1f;
-		fg_object.transform.localScale = new Vector3(num, 1f, 1f);
-		fg_object.transform.localPosition = new Vector3(num2, 0f, 0f);
+		float fill = health_value / 100f;
+		fill = Mathf.Clamp01(fill);
+		float offset = 1f - fill;
+		offset += offset * 0.5f;
+		offset *= -1f;
+		fg_object.transform.localScale = new Vector3(fill, 1f, 1f);
+		fg_object.transform.localPosition = new Vector3(offset, 0f, 0f);
 	}
 }
